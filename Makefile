@@ -1,0 +1,6 @@
+all:
+	gcc -shared -fPIC -o stubs/libUser32.dll.so stubs/user32.c
+	cd src && dotnet build -o ../build
+
+test: all
+	bash tests/run.sh
