@@ -57,11 +57,11 @@ namespace IXVEVO.ExternalDisplayControl.Scheduler
                     Int32 intptrReceiverWindow = FindWindow(null, ReceiverWindowName);
                     var message = args[0].Trim();
                     logger?.WriteLog(EventLevel.Informational, "Scheduler::Main - Message to be send : " + message);
-                    var bytesRead = Encoding.Default.GetBytes(message);
+                    var messageBytes = Encoding.Default.GetBytes(message);
                     COPYDATASTRUCT cds;
                     cds.dwData = (IntPtr)100;
                     cds.lpData = message;
-                    cds.cbData = bytesRead.Length + 1;
+                    cds.cbData = messageBytes.Length + 1;
                     var SendMessageRetVal = -1;
 
                     // send the message through WM_CopyData Message
