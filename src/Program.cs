@@ -54,7 +54,7 @@ namespace IXVEVO.ExternalDisplayControl.Scheduler
 
                 if (args != null && args.Any())
                 {
-                    Int32 intptrReceiverWindow = FindWindow(null, ReceiverWindowName);
+                    Int32 receiverWindow = FindWindow(null, ReceiverWindowName);
                     var message = args[0].Trim();
                     logger?.WriteLog(EventLevel.Informational, "Scheduler::Main - Message to be send : " + message);
                     var messageBytes = Encoding.Default.GetBytes(message);
@@ -65,7 +65,7 @@ namespace IXVEVO.ExternalDisplayControl.Scheduler
                     var SendMessageRetVal = -1;
 
                     // send the message through WM_CopyData Message
-                    SendMessageRetVal = SendMessage(intptrReceiverWindow, WmCopyData, 0, ref cds);
+                    SendMessageRetVal = SendMessage(receiverWindow, WmCopyData, 0, ref cds);
                     logger?.WriteLog(EventLevel.Informational, $"Scheduler::Main - Successfully send the message to window : {ReceiverWindowName}, Return val : {SendMessageRetVal}");
                     System.Threading.Thread.Sleep(5000);
                 }
